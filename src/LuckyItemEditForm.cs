@@ -5,7 +5,9 @@ using Obremex.CommonLib.UI.WinForm;
 using Obremex.CommonLib.Model;
 using System.IO;
 using Obremex.CommonLib.IO;
+using Obremex.CommonLib.Media;
 using Path = Obremex.CommonLib.IO.Path;
+using File = System.IO.File;
 
 namespace Obremex.LuckyDraw
 {

@@ -7,8 +7,10 @@ using Obremex.LuckyDraw.BLL;
 using Obremex.LuckyDraw.Model;
 using Obremex.CommonLib.App;
 using Obremex.CommonLib.Util;
-using Obremex.CommonLib.DB;
 using Obremex.CommonLib.IO;
+using App = Obremex.CommonLib.App;
+using Log = Obremex.CommonLib.App.Log;
+using Setting = Obremex.LuckyDraw.BLL.Setting;
 
 namespace Obremex.LuckyDraw
 {
@@ -280,7 +282,7 @@ namespace Obremex.LuckyDraw
         {
             int x = 0;
             int y = 0;
-            e.Graphics.DrawString(Global.CurSchema.Title.Caption + " - 中奖结果", fontTitle, brush, x, y);
+            e.Graphics.DrawString(SchemaManager.CurrentSchema.Title.Caption + " - 中奖结果", fontTitle, brush, x, y);
             y += 60;
             e.Graphics.DrawString("序号", fontGoal, brush, x, y);
             x += 40;

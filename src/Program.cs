@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Collections;
 using Newtonsoft.Json;
 using Obremex.CommonLib.App;
+using App = Obremex.CommonLib.App;
 
 namespace Obremex.LuckyDraw
 {

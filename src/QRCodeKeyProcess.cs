@@ -11,7 +11,7 @@ namespace Obremex.LuckyDraw
     /// </summary>
     public class QRCodeKeyProcess : KeyProcessBase
     {
-        public QRCodeKeyProcess(MainForm form) : base(form) { }
+        public QRCodeKeyProcess() { }
 
         public override void DoKeyDownEvent(ref KeyEventArgs e)
         {

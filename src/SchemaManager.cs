@@ -2,7 +2,8 @@ namespace Obremex.LuckyDraw
 {
     using Newtonsoft.Json;
     using Obremex.CommonLib.App;
-    using Obremex.CommonLib.UI.ControlPlus;
+    using Obremex.CommonLib.Media;
+    using Obremex.CommonLib.Util;
     using Obremex.LuckyDraw;
     using Obremex.LuckyDraw.BLL;
     using Obremex.LuckyDraw.Model;
@@ -209,9 +210,10 @@ namespace Obremex.LuckyDraw
                     goal.LuckyItemName = curLI.Name;
                     goal.LuckyItemNumber = curLI.Number;
                     goal.Man = string.IsNullOrEmpty(CurrentSchema.CurName) ? text : CurrentSchema.CurName;
-                    goal.Status = Obremex.LuckyDraw.Model.GoalStatus.Confirm;
+                    goal.Status = GoalStatus.Confirm;
                     goal.Time = DateTime.Now;
                     Obremex.LuckyDraw.BLL.Goal.add(goal);
+                    curLI.DidCount++;
                     goal.OddCount = curLI.LuckyCount - curLI.DidCount;
                     // The goal is already stored here, so an over-draw found at this point is only
                     // logged, not undone.

@@ -6,7 +6,6 @@ using Obremex.LuckyDraw.Schema;
 using Obremex.LuckyDraw;
 using Obremex.LuckyDraw.BLL;
 using Obremex.CommonLib.Model;
-using Obremex.CommonLib.Common;
 namespace Obremex.LuckyDraw
 {
     public partial class SelectLuckyItemForm : Form

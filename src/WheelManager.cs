@@ -7,6 +7,9 @@ using Obremex.CommonLib.Util;
 using Obremex.LuckyDraw.BLL;
 using System.Windows.Forms;
 using Obremex.CommonLib.IO;
+using Obremex.CommonLib.Media;
+using App = Obremex.CommonLib.App;
+using Log = Obremex.CommonLib.App.Log;
 
 namespace Obremex.LuckyDraw
 {

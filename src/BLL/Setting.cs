@@ -4,6 +4,7 @@ using System.Collections;
 using System.Linq;
 using Obremex.LuckyDraw.Model;
 using Obremex.CommonLib.Util;
+using Obremex.CommonLib.Sqlite;
 
 namespace Obremex.LuckyDraw.BLL
 {

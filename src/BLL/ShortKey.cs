@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Collections;
 using Obremex.CommonLib.Util;
+using Obremex.CommonLib.Sqlite;
 
 namespace Obremex.LuckyDraw.BLL
 {
