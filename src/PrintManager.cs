@@ -68,8 +68,8 @@ namespace Obremex.LuckyDraw
         Font fontName = new Font("Arial", 16, FontStyle.Bold);
         Font fontGoal = new Font("Arial", 9, FontStyle.Regular);
         Font fontTip = new Font("Arial", 8, FontStyle.Regular);
-        Brush brush = SystemBrushes.ActiveCaptionText;
-        Pen pen = SystemPens.ActiveCaptionText;
+        Brush brush = Brushes.Black;
+        Pen pen = Pens.Black;
         int _curPage = 1;   
         PrintDocument pdoc = new PrintDocument();
 

@@ -145,12 +145,8 @@ namespace Obremex.LuckyDraw
                         if (allSpace < (leftSpace / 3) && !mp3_deceleration)//减速MP3开始
                         {
                             mp3_deceleration = true;
-                        }
-                        if (mp3_deceleration)
-                        {
                             string strMp3 = string.Format("{0}\\Schema\\Music\\Deceleration\\{1}", Application.StartupPath, SchemaManager.CurrentSchema.DecelerationMusic.Name);
                             Mp3Manager.Instance.AsynPlay(strMp3, true);
-                            mp3_deceleration = false;
                         }
 
                         SchemaManager.CurrentSchema.IncreaseAngle(perSpace);
