@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using System.Reflection;
 using System.Windows.Forms;
 using Obremex.CommonLib.App;
+using Xunit;
+using Timer = System.Windows.Forms.Timer;
 
 namespace Obremex.LuckyDraw.Tests
 {
@@ -31,7 +35,7 @@ namespace Obremex.LuckyDraw.Tests
             {
                 File.Delete(Path.Combine(Dir, file));
             }
-            string output = Path.GetDirectoryName(typeof(TestEnv).Assembly.Location);
+            string output = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
             foreach (string file in Directory.GetFiles(Path.Combine(output, "Schema"), "*", SearchOption.AllDirectories))
             {
                 string target = Path.Combine(Dir, file.Substring(output.Length + 1));
@@ -48,11 +52,12 @@ namespace Obremex.LuckyDraw.Tests
         }
 
         /// <summary>
-        /// Runs action while a UI timer closes each message box it shows; returns their texts.
+        /// Runs trigger while a UI timer hands each dialog it opens, once, to the action given for
+        /// its type name (the modal loops pump the timer).
         /// </summary>
-        public static string Dismiss(Action action)
+        public static void Drive(Action trigger, params KeyValuePair<string, Action<Form>>[] actions)
         {
-            string texts = "";
+            List<Form> handled = new List<Form>();
             using (Timer timer = new Timer())
             {
                 timer.Interval = 100;
@@ -60,22 +65,53 @@ namespace Obremex.LuckyDraw.Tests
                 {
                     foreach (Form form in Application.OpenForms)
                     {
-                        if (form.GetType().Name == "MessageBoxForm")
+                        foreach (KeyValuePair<string, Action<Form>> action in actions)
                         {
-                            foreach (Control control in form.Controls)
+                            if (form.GetType().Name == action.Key && form.Visible && !handled.Contains(form))
                             {
-                                texts += control.Text + "\n";
+                                handled.Add(form);
+                                action.Value(form);
+                                return;
                             }
-                            texts += form.Text;
-                            form.Close();
-                            return;
                         }
                     }
                 };
                 timer.Start();
-                action();
+                trigger();
             }
+        }
+
+        public static KeyValuePair<string, Action<Form>> On(string typeName, Action<Form> action)
+        {
+            return new KeyValuePair<string, Action<Form>>(typeName, action);
+        }
+
+        /// <summary>
+        /// Runs trigger and closes the message boxes it shows; returns their texts.
+        /// </summary>
+        public static string Dismiss(Action trigger)
+        {
+            string texts = "";
+            Drive(trigger, On("MessageBoxForm", form =>
+            {
+                texts += Field<string>(form, "msgbox_text") + "\n";
+                form.Close();
+            }));
             return texts;
+        }
+
+        /// <summary>
+        /// Pumps the UI until condition holds or 30 s pass.
+        /// </summary>
+        public static void WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(condition());
         }
     }
 }
