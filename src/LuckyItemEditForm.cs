@@ -241,7 +241,7 @@ namespace Obremex.LuckyDraw
             if (File.Exists(path))
             {
                 // Missing files are skipped, so the previous preview stays on screen.
-                this.pbxPreview.Load(path);
+                this.pbxPreview.Image = System.Drawing.Image.FromStream(new MemoryStream(File.ReadAllBytes(path)));
             }
         }
 

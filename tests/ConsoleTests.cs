@@ -1,0 +1,126 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Obremex.LuckyDraw.Tests
+{
+    public class ConsoleTests
+    {
+        static T Control<T>(Form form, string name)
+        {
+            return TestEnv.Field<T>(form, name);
+        }
+
+        static void Click(Form form, string button)
+        {
+            Control<Button>(form, button).PerformClick();
+        }
+
+        [Fact]
+        public void EditFormRefusesANumberAnotherPrizeHas()
+        {
+            TestEnv.Reset();
+            SchemaManager.Instance.LoadSchema();
+            LuckyItem first = SchemaManager.CurrentSchema.LuckyItems[0];
+            string name = first.Name;
+            LuckyItemEditForm edit = new LuckyItemEditForm();
+            edit.item = first;
+            edit.Show();
+            Assert.NotNull(Control<PictureBox>(edit, "pbxPreview").Image);
+            Control<TextBox>(edit, "tbxNumber").Text = SchemaManager.CurrentSchema.LuckyItems[1].Number;
+            Control<TextBox>(edit, "tbxName").Text = "改名";
+
+            Assert.Contains("奖项编码不能重复", TestEnv.Dismiss(() => Click(edit, "btnSave")));
+            Assert.Equal(name, first.Name);
+            Assert.Equal(DialogResult.None, edit.DialogResult);
+            edit.Close();
+        }
+
+        [Fact]
+        public void ConsoleEditsAndAddsPrizesAndSavesTheSchema()
+        {
+            TestEnv.Reset();
+            SchemaManager.Instance.LoadSchema();
+            ControllForm console = new ControllForm();
+            console.Show();
+
+            TestEnv.Drive(() => Click(console, "btnEdit"),
+                TestEnv.On("SelectLuckyItemForm", form =>
+                {
+                    Control<ComboBox>(form, "cbxLuckyItem").SelectedIndex = 2;
+                    Click(form, "btnSave");
+                }),
+                TestEnv.On("LuckyItemEditForm", form =>
+                {
+                    Control<TextBox>(form, "tbxName").Text = "三等奖改";
+                    Click(form, "btnSave");
+                }));
+            TestEnv.Drive(() => Click(console, "btnAdd"),
+                TestEnv.On("LuckyItemEditForm", form =>
+                {
+                    Control<TextBox>(form, "tbxNumber").Text = "9";
+                    Control<TextBox>(form, "tbxName").Text = "特别奖";
+                    Control<ComboBox>(form, "cbxLuckyCount").Text = "2";
+                    Control<ComboBox>(form, "cbxSchema").SelectedValue = "Index";
+                    Control<TextBox>(form, "tbxIndex").Text = "3";
+                    Click(form, "btnSave");
+                }));
+            console.Close();
+
+            LuckyItem added = SchemaManager.CurrentSchema.LuckyItems.Find(li => li.Number == "9");
+            Assert.Equal(new object[] { "特别奖", 2, "Index", "3", 1, 360f },
+                new object[] { added.Name, added.LuckyCount, added.Schema, added.SchemaIndex, added.CellCount, added.EndAngle });
+            Schema.Schema saved = Schema.Schema.LoadFromXml(Path.Combine(TestEnv.Dir, "Schema", "Default.xml"));
+            Assert.Equal("三等奖改", saved.LuckyItems[2].Name);
+            Assert.Equal("特别奖", saved.LuckyItems.Find(li => li.Number == "9").Name);
+        }
+
+        [Fact]
+        public void ConsoleCancelsAResultAndPrintsTheList()
+        {
+            TestEnv.Reset();
+            SchemaManager.Instance.LoadSchema();
+            PrintManager.Instance.caches.Dequeue(100);
+            BLL.Goal.add(new Model.Goal() { Index = 1, Key = "k1", Man = "张三", LuckyItemNumber = "1", LuckyItemName = "一等奖", Status = GoalStatus.Confirm, Time = DateTime.Now });
+            ControllForm console = new ControllForm();
+            console.Show();
+            Control<ListBox>(console, "lbxResults").SelectedIndex = 0;
+
+            Click(console, "btnCancelResult");
+            Assert.Equal(GoalStatus.Cancel, BLL.Goal.query_all()[0].Status);
+            string results = File.ReadAllText(Path.Combine(TestEnv.Dir, "抽奖结果", DateTime.Now.ToString("yyyy-MM-dd") + ".txt"));
+            Assert.Contains("作废>> 第1位 中奖人:张三 奖品:一等奖", results);
+
+            Click(console, "btnPrint");
+            PrintEntity entity = Assert.Single(PrintManager.Instance.caches.Dequeue(100));
+            Assert.True(PrintManager.Instance.isManual);
+            Assert.Equal("k1", Assert.Single(entity.goals).Key);
+            PrintManager.Instance.isManual = false;
+            console.Close();
+        }
+
+        [Fact]
+        public void SettingSavedInTheFormIsReadNext()
+        {
+            TestEnv.Reset();
+            BLL.Setting.get_value("Print.Title");
+            GlobalSettingForm settings = new GlobalSettingForm();
+            settings.Show();
+            DataGridView grid = Control<DataGridView>(settings, "dgvSetting");
+            foreach (DataGridViewRow row in grid.Rows)
+            {
+                if (!row.IsNewRow && (string)row.Cells[0].Value == "Print.Title")
+                {
+                    row.Cells[1].Value = "年会兑奖单";
+                }
+            }
+            grid.Rows.Add("Print.Mode", "EveryOnce");
+
+            Assert.Contains("保存成功", TestEnv.Dismiss(() => Click(settings, "btnSave")));
+            Assert.Equal("年会兑奖单", BLL.Setting.get_value("Print.Title"));
+            Assert.Equal("EveryOnce", BLL.Setting.get_value("Print.Mode"));
+            settings.Close();
+        }
+    }
+}
