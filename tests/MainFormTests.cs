@@ -11,7 +11,7 @@ namespace Obremex.LuckyDraw.Tests
         /// <summary>
         /// The main window as the program starts it, its wheel stopping at once to keep tests short.
         /// </summary>
-        public static MainForm Open()
+        internal static MainForm Open()
         {
             MainForm form = new MainForm();
             form.Show();
@@ -19,7 +19,7 @@ namespace Obremex.LuckyDraw.Tests
             return form;
         }
 
-        public static void Press(KeyProcessBase keys, Keys key)
+        internal static void Press(KeyProcessBase keys, Keys key)
         {
             KeyEventArgs e = new KeyEventArgs(key);
             keys.DoKeyDownEvent(ref e);

@@ -1,5 +1,7 @@
+using System;
 using System.IO;
 using System.Windows.Forms;
+using Obremex.CommonLib.App;
 using Obremex.CommonLib.Sqlite;
 using Xunit;
 
@@ -7,6 +9,23 @@ namespace Obremex.LuckyDraw.Tests
 {
     public class StartTests
     {
+        [Fact]
+        public void ProgramStartsTheWheelAsATrial()
+        {
+            TestEnv.Reset();
+            Global.config.setValue("LicenseType", "SoftDog.YT", true);
+            Global.IsTrial = false;
+            TestEnv.Drive(() => typeof(MainForm).Assembly.EntryPoint.Invoke(null, null),
+                TestEnv.On("MainForm", form => form.Close()));
+
+            Assert.True(Global.IsTrial);
+            Assert.Equal("SoftDog.YT", Global.LicenseType);
+            Assert.NotNull(SchemaManager.CurrentSchema);
+            string day = DateTime.Now.ToString("yyyy-MM-dd") + ".txt";
+            Assert.Contains("打开软件", File.ReadAllText(Path.Combine(TestEnv.Dir, "抽奖结果", day)));
+            Assert.Contains("程序运行结束", File.ReadAllText(Path.Combine(TestEnv.Dir, "抽奖日志", day)));
+        }
+
         [Fact]
         public void NewDatabaseGetsTablesKeysAndPrintTexts()
         {
