@@ -7,14 +7,9 @@ namespace Obremex.LuckyDraw.Tests
 {
     public class ConsoleTests
     {
-        static T Control<T>(Form form, string name)
-        {
-            return TestEnv.Field<T>(form, name);
-        }
-
         static void Click(Form form, string button)
         {
-            Control<Button>(form, button).PerformClick();
+            TestEnv.Field<Button>(form, button).PerformClick();
         }
 
         [Fact]
@@ -27,9 +22,9 @@ namespace Obremex.LuckyDraw.Tests
             LuckyItemEditForm edit = new LuckyItemEditForm();
             edit.item = first;
             edit.Show();
-            Assert.NotNull(Control<PictureBox>(edit, "pbxPreview").Image);
-            Control<TextBox>(edit, "tbxNumber").Text = SchemaManager.CurrentSchema.LuckyItems[1].Number;
-            Control<TextBox>(edit, "tbxName").Text = "改名";
+            Assert.NotNull(TestEnv.Field<PictureBox>(edit, "pbxPreview").Image);
+            TestEnv.Field<TextBox>(edit, "tbxNumber").Text = SchemaManager.CurrentSchema.LuckyItems[1].Number;
+            TestEnv.Field<TextBox>(edit, "tbxName").Text = "改名";
 
             Assert.Contains("奖项编码不能重复", TestEnv.Dismiss(() => Click(edit, "btnSave")));
             Assert.Equal(name, first.Name);
@@ -48,22 +43,22 @@ namespace Obremex.LuckyDraw.Tests
             TestEnv.Drive(() => Click(console, "btnEdit"),
                 TestEnv.On("SelectLuckyItemForm", form =>
                 {
-                    Control<ComboBox>(form, "cbxLuckyItem").SelectedIndex = 2;
+                    TestEnv.Field<ComboBox>(form, "cbxLuckyItem").SelectedIndex = 2;
                     Click(form, "btnSave");
                 }),
                 TestEnv.On("LuckyItemEditForm", form =>
                 {
-                    Control<TextBox>(form, "tbxName").Text = "三等奖改";
+                    TestEnv.Field<TextBox>(form, "tbxName").Text = "三等奖改";
                     Click(form, "btnSave");
                 }));
             TestEnv.Drive(() => Click(console, "btnAdd"),
                 TestEnv.On("LuckyItemEditForm", form =>
                 {
-                    Control<TextBox>(form, "tbxNumber").Text = "9";
-                    Control<TextBox>(form, "tbxName").Text = "特别奖";
-                    Control<ComboBox>(form, "cbxLuckyCount").Text = "2";
-                    Control<ComboBox>(form, "cbxSchema").SelectedValue = "Index";
-                    Control<TextBox>(form, "tbxIndex").Text = "3";
+                    TestEnv.Field<TextBox>(form, "tbxNumber").Text = "9";
+                    TestEnv.Field<TextBox>(form, "tbxName").Text = "特别奖";
+                    TestEnv.Field<ComboBox>(form, "cbxLuckyCount").Text = "2";
+                    TestEnv.Field<ComboBox>(form, "cbxSchema").SelectedValue = "Index";
+                    TestEnv.Field<TextBox>(form, "tbxIndex").Text = "3";
                     Click(form, "btnSave");
                 }));
             console.Close();
@@ -85,7 +80,7 @@ namespace Obremex.LuckyDraw.Tests
             BLL.Goal.add(new Model.Goal() { Index = 1, Key = "k1", Man = "张三", LuckyItemNumber = "1", LuckyItemName = "一等奖", Status = GoalStatus.Confirm, Time = DateTime.Now });
             ControllForm console = new ControllForm();
             console.Show();
-            Control<ListBox>(console, "lbxResults").SelectedIndex = 0;
+            TestEnv.Field<ListBox>(console, "lbxResults").SelectedIndex = 0;
 
             Click(console, "btnCancelResult");
             Assert.Equal(GoalStatus.Cancel, BLL.Goal.query_all()[0].Status);
@@ -107,7 +102,7 @@ namespace Obremex.LuckyDraw.Tests
             BLL.Setting.get_value("Print.Title");
             GlobalSettingForm settings = new GlobalSettingForm();
             settings.Show();
-            DataGridView grid = Control<DataGridView>(settings, "dgvSetting");
+            DataGridView grid = TestEnv.Field<DataGridView>(settings, "dgvSetting");
             foreach (DataGridViewRow row in grid.Rows)
             {
                 if (!row.IsNewRow && (string)row.Cells[0].Value == "Print.Title")
