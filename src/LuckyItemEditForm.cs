@@ -146,21 +146,7 @@ namespace Obremex.LuckyDraw
                 ldRowSpace.Add(new Dictionary() { Name = number.ToString(), Value = number.ToString() });
             }
 
-            List<Obremex.CommonLib.Model.Dictionary> ldGoalMusic = new List<Dictionary>();
-            ldGoalMusic.Add(new Dictionary() { Name = "无", Value = "" });
-            // Each file name in the Goal folder becomes both the display text and the stored
-            // value, so a saved name has to match a file there.
-            DirectoryInfo dir = new DirectoryInfo(string.Format( "{0}\\Schema\\Music\\Goal\\",Application.StartupPath));
-            foreach (FileInfo file in dir.GetFiles())
-            {
-                string number = Path.getFullFileName(file.Name);
-                ldGoalMusic.Add(new Dictionary() { Name = number, Value = number });
-            }
-
-
-            List<Obremex.CommonLib.Model.Dictionary> ldGoalMusic1 = new List<Dictionary>();
-            ldGoalMusic1.AddRange(ldGoalMusic);
-            Obremex.CommonLib.UI.WinForm.UIHelper.BindDictionaryComboBox(cbxGoalMusic, ldGoalMusic1, cbxGoalMusic_SelectedIndexChanged, item.GoalMusic.Name);
+            update_musics();
 
             #endregion
 
@@ -377,6 +363,25 @@ namespace Obremex.LuckyDraw
         
         #region 中奖音乐
 
+        private void update_musics()
+        {
+            List<Obremex.CommonLib.Model.Dictionary> ldGoalMusic = new List<Dictionary>();
+            ldGoalMusic.Add(new Dictionary() { Name = "无", Value = "" });
+            // Each file name in the Goal folder becomes both the display text and the stored
+            // value, so a saved name has to match a file there.
+            DirectoryInfo dir = new DirectoryInfo(string.Format( "{0}\\Schema\\Music\\Goal\\",Application.StartupPath));
+            foreach (FileInfo file in dir.GetFiles())
+            {
+                string number = Path.getFullFileName(file.Name);
+                ldGoalMusic.Add(new Dictionary() { Name = number, Value = number });
+            }
+
+
+            List<Obremex.CommonLib.Model.Dictionary> ldGoalMusic1 = new List<Dictionary>();
+            ldGoalMusic1.AddRange(ldGoalMusic);
+            Obremex.CommonLib.UI.WinForm.UIHelper.BindDictionaryComboBox(cbxGoalMusic, ldGoalMusic1, cbxGoalMusic_SelectedIndexChanged, item.GoalMusic.Name);
+        }
+
         //播放中奖音乐
         private void cbxGoalMusic_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -402,7 +407,15 @@ namespace Obremex.LuckyDraw
 
         private void btnImport_Click(object sender, EventArgs e)
         {
-
+            OpenFileDialog openfileDialog = new OpenFileDialog();
+            openfileDialog.Filter = "音乐文件|*.mp3";
+            if (openfileDialog.ShowDialog() == DialogResult.OK)
+            {
+                string fileName = Path.getFullFileName(openfileDialog.FileName);
+                string targetPath = string.Format("{0}\\Schema\\Music\\Goal\\{1}", Application.StartupPath, fileName);
+                File.Copy(openfileDialog.FileName, targetPath, true);
+                update_musics();
+            }
         }
 
         private void cbxSchema_SelectedIndexChanged(object sender, EventArgs e)

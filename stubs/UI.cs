@@ -13,6 +13,8 @@ namespace Obremex.CommonLib.UI.WinForm
         // handler, so binding itself does not fire it.
         public static void BindDictionaryComboBox(ComboBox comboBox, List<Dictionary> list, EventHandler handler, string selectedValue)
         {
+            // Binding again, as after an import, keeps a single subscription and stays silent.
+            comboBox.SelectedIndexChanged -= handler;
             comboBox.DisplayMember = "Name";
             comboBox.ValueMember = "Value";
             comboBox.DataSource = list;

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -39,6 +40,9 @@ namespace Obremex.LuckyDraw.Tests
             SchemaManager.Instance.LoadSchema();
             ControllForm console = new ControllForm();
             console.Show();
+            string track = Path.Combine(Path.GetTempPath(), "新曲.mp3");
+            File.WriteAllBytes(track, new byte[0]);
+            File.Delete(Path.Combine(TestEnv.Dir, "Schema", "Music", "Goal", "新曲.mp3"));
 
             TestEnv.Drive(() => Click(console, "btnEdit"),
                 TestEnv.On("SelectLuckyItemForm", form =>
@@ -49,6 +53,14 @@ namespace Obremex.LuckyDraw.Tests
                 TestEnv.On("LuckyItemEditForm", form =>
                 {
                     TestEnv.Field<TextBox>(form, "tbxName").Text = "三等奖改";
+                    TestEnv.Drive(() => Click(form, "btnImport"), TestEnv.On("DialogForm", dialogForm =>
+                    {
+                        object dialog = TestEnv.Field<CommonDialog>(dialogForm, "owner");
+                        BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog)).Text = track;
+                        ((Button)typeof(FileDialog).GetField("openSaveButton", flags).GetValue(dialog)).PerformClick();
+                    }));
+                    TestEnv.Field<ComboBox>(form, "cbxGoalMusic").SelectedValue = "新曲.mp3";
                     Click(form, "btnSave");
                 }));
             TestEnv.Drive(() => Click(console, "btnAdd"),
@@ -68,6 +80,7 @@ namespace Obremex.LuckyDraw.Tests
                 new object[] { added.Name, added.LuckyCount, added.Schema, added.SchemaIndex, added.CellCount, added.EndAngle });
             Schema.Schema saved = Schema.Schema.LoadFromXml(Path.Combine(TestEnv.Dir, "Schema", "Default.xml"));
             Assert.Equal("三等奖改", saved.LuckyItems[2].Name);
+            Assert.Equal("新曲.mp3", saved.LuckyItems[2].GoalMusic.Name);
             Assert.Equal("特别奖", saved.LuckyItems.Find(li => li.Number == "9").Name);
         }
 
