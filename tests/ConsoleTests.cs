@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -55,10 +54,9 @@ namespace Obremex.LuckyDraw.Tests
                     TestEnv.Field<TextBox>(form, "tbxName").Text = "三等奖改";
                     TestEnv.Drive(() => Click(form, "btnImport"), TestEnv.On("DialogForm", dialogForm =>
                     {
-                        object dialog = TestEnv.Field<CommonDialog>(dialogForm, "owner");
-                        BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
-                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog)).Text = track;
-                        ((Button)typeof(FileDialog).GetField("openSaveButton", flags).GetValue(dialog)).PerformClick();
+                        CommonDialog dialog = TestEnv.Field<CommonDialog>(dialogForm, "owner");
+                        TestEnv.Field<ComboBox>(dialog, "fileNameComboBox").Text = track;
+                        TestEnv.Field<Button>(dialog, "openSaveButton").PerformClick();
                     }));
                     TestEnv.Field<ComboBox>(form, "cbxGoalMusic").SelectedValue = "新曲.mp3";
                     Click(form, "btnSave");
