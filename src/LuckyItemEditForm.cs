@@ -46,8 +46,8 @@ namespace Obremex.LuckyDraw
                 }
                 else 
                 { 
-                    // Only the entered text is trimmed here, while the untrimmed text is what gets
-                    // stored below.
+                    // The entered text is trimmed here and stored trimmed below, so codes compare
+                    // without surrounding spaces.
                     if (tbxNumber.Text.Trim() == li.Number)
                     {
                         MessageBox.Show("奖项编码不能重复");
@@ -55,12 +55,18 @@ namespace Obremex.LuckyDraw
                     }
                 }
             }
+            // The count box accepts typed text, so anything that is not an integer is refused
+            // before any field is written.
+            int luckyCount;
+            if (!int.TryParse(cbxLuckyCount.Text, out luckyCount))
+            {
+                MessageBox.Show("奖项数量必须是整数");
+                return;
+            }
             
-            item.Number = tbxNumber.Text;
+            item.Number = tbxNumber.Text.Trim();
             item.Name = tbxName.Text;
-            // The count box accepts typed text, so anything that is not an integer makes int.Parse
-            // throw here.
-            item.LuckyCount = int.Parse(cbxLuckyCount.Text);
+            item.LuckyCount = luckyCount;
             // A null selection leaves the earlier image name in place; the "无" entry has an empty
             // value, which does clear it.
             if (cbxImage.SelectedValue != null)
@@ -73,6 +79,7 @@ namespace Obremex.LuckyDraw
             // SelectedValue is never null here because Load binds the rule list and cbxSchema is a
             // drop-down list.
             item.Schema = cbxSchema.SelectedValue.ToString();
+            item.GoalMusic.Name = cbxGoalMusic.SelectedValue.ToString();
      
             if (SaveAndClose)
             {
@@ -177,7 +184,7 @@ namespace Obremex.LuckyDraw
             
             // Each rule shows at most one of the three overlapping panels; PressAfter and the
             // probability rule need no extra input.
-            switch (item.Schema)
+            switch (Convert.ToString(cbxSchema.SelectedValue))
             {
                 case "Index":
                     this.panelIndex.Visible = true;
@@ -379,15 +386,15 @@ namespace Obremex.LuckyDraw
 
             List<Obremex.CommonLib.Model.Dictionary> ldGoalMusic1 = new List<Dictionary>();
             ldGoalMusic1.AddRange(ldGoalMusic);
-            Obremex.CommonLib.UI.WinForm.UIHelper.BindDictionaryComboBox(cbxGoalMusic, ldGoalMusic1, cbxGoalMusic_SelectedIndexChanged, item.GoalMusic.Name);
+            Obremex.CommonLib.UI.WinForm.UIHelper.BindDictionaryComboBox(cbxGoalMusic, ldGoalMusic1, cbxGoalMusic_SelectedIndexChanged, Convert.ToString(cbxGoalMusic.SelectedValue ?? item.GoalMusic.Name));
         }
 
         //播放中奖音乐
         private void cbxGoalMusic_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Writes the choice straight into the item, so it changes even if the dialog is then
-            // cancelled; choosing "无" stores an empty name and plays nothing.
-            string fileName = item.GoalMusic.Name =cbxGoalMusic.SelectedValue.ToString();
+            // The choice is only played here; save writes it into the item, so a cancel keeps the
+            // old one. Choosing "无" plays nothing.
+            string fileName = cbxGoalMusic.SelectedValue.ToString();
             if (!string.IsNullOrEmpty(fileName))
             {
                 string path = string.Format("{0}\\Schema\\Music\\Goal\\{1}",Application.StartupPath, fileName);
@@ -420,9 +427,8 @@ namespace Obremex.LuckyDraw
 
         private void cbxSchema_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Like the music, the rule is written into the item as soon as it is picked, not only
-            // on save.
-            item.Schema = cbxSchema.SelectedValue.ToString();
+            // Like the music, the rule is written into the item only on save; here it just picks
+            // the panel.
             updateSchema();
         }
     }

@@ -316,7 +316,7 @@ namespace Obremex.LuckyDraw
 
                 x += 280;
                 e.Graphics.DrawString(lr.Key, fontGoal, brush, x, y);
-                x += 120;
+                x += 240;
                 e.Graphics.DrawString(lr.dtGenerate.ToString("yyyy-MM-dd HH:mm:ss"), fontGoal, brush, x, y);
 
                 y += 20;
@@ -326,8 +326,8 @@ namespace Obremex.LuckyDraw
 
                 index++;
                 // A new page starts once a row ends within 60 units of the printable bottom, which
-                // leaves room for the page footer drawn at bottom - 50.
-                if (y > (int)e.PageSettings.PrintableArea.Bottom - 60)
+                // leaves room for the page footer drawn at bottom - 50, and rows are left.
+                if (y > (int)e.PageSettings.PrintableArea.Bottom - 60 && index < _pe.goals.Count)
                 {
                     _curRow = index;
                     e.HasMorePages = true;

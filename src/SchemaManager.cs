@@ -53,9 +53,9 @@ namespace Obremex.LuckyDraw
         {
         }
         /// <summary>
-        /// Starts a fresh draw. The old cache is deleted and rewritten from the current prize items
-        /// before BeginLucky(null), so a crash from here on restores this round's counts rather
-        /// than those in an earlier file.
+        /// Starts a fresh draw. The old cache is deleted and rewritten from the prize items after
+        /// BeginLucky(null), so a crash from here on restores this round's counts rather than
+        /// those in an earlier file.
         /// </summary>
         public void BeginLucky()
         {
@@ -64,8 +64,8 @@ namespace Obremex.LuckyDraw
             {
                 File.Delete(file);
             }
-            this.update_cache();
             CurrentSchema.BeginLucky(null);
+            this.update_cache();
         }
 
         /// <summary>
@@ -168,7 +168,12 @@ namespace Obremex.LuckyDraw
                     timeOut = 1;
                 }
                 Thread.Sleep(timeOut);
-                Instance.Draw(this._graphic);
+                // ResetCanvas swaps the surfaces under the same lock, so a frame never uses
+                // disposed ones.
+                lock (this)
+                {
+                    Instance.Draw(this._graphic);
+                }
                 return true;
             }
             catch (Exception exception)
@@ -258,12 +263,12 @@ namespace Obremex.LuckyDraw
                         {
                             // Exclusion is a plain substring test on untrimmed entries, so "A, B"
                             // only excludes names containing " B" with its space. An empty entry,
-                            // as from a trailing comma, matches every name because Contains("") is
-                            // true.
+                            // as from a trailing comma, is skipped: Contains("") would match every
+                            // name.
                             string[] strArray = str4.Split(new char[] { ',' });
                             foreach (string str5 in strArray)
                             {
-                                if (curLI.Name.Contains(str5))
+                                if (str5 != "" && curLI.Name.Contains(str5))
                                 {
                                     flag = true;
                                 }
@@ -338,7 +343,7 @@ namespace Obremex.LuckyDraw
             }
             form.Width = width;
             form.Height = height;
-            return false;
+            return true;
         }
 
         [JsonProperty]
@@ -433,6 +438,7 @@ namespace Obremex.LuckyDraw
         /// </summary>
         public void ResetCanvas(System.Drawing.Rectangle canvas, Control control)
         {
+            Monitor.Enter(this);
             try
             {
                 this._control = control;
@@ -471,6 +477,10 @@ namespace Obremex.LuckyDraw
             catch (Exception exception)
             {
                 Obremex.CommonLib.App.Log.OutputException(exception);
+            }
+            finally
+            {
+                Monitor.Exit(this);
             }
         }
 

@@ -103,6 +103,12 @@ namespace Obremex.LuckyDraw
                     LuckyItem goal = getGoal();
 
                     press_key = Keys.None;
+                    // Nothing left to draw: the wheel stands where it is and can be started again.
+                    if (goal == null)
+                    {
+                        IsPause = true;
+                        return true;
+                    }
 
                     float curAngle = SchemaManager.CurrentSchema.GetCurAngle();
 
@@ -110,14 +116,19 @@ namespace Obremex.LuckyDraw
                     // turn_speed full turns. Example: speed 3, sector 30..60, current 100 gives
                     // 270 + 1080 - 45 - 100 = 1205.
                     float allSpace = 270.0f + 360.0f * turn_speed - (goal.StartAngle + goal.EndAngle) / 2 - curAngle;//+1*360留一圈转盘转向停止
+                    // At speed 1 a large current angle and a goal past the middle go below zero:
+                    // one more turn still lands on the goal.
+                    if (allSpace < 0)
+                    {
+                        allSpace += 360.0f;
+                    }
                     float leftSpace = allSpace;
 
                     //即刻停
                     if (SchemaManager.CurrentSchema.WheelStopType == "Immediately")
                     {
-                        // Immediate stop keeps only the remainder: 1205 % 360 = 125. A negative
-                        // remainder skips the loop, and with leftSpace 0 the deceleration music
-                        // never starts.
+                        // Immediate stop keeps only the remainder: 1205 % 360 = 125. With leftSpace
+                        // 0 the deceleration music never starts.
                         allSpace = allSpace % 360;
                         leftSpace = 0;
                     }
@@ -201,7 +212,7 @@ namespace Obremex.LuckyDraw
 
         /// <summary>
         /// Matches when CurName contains any comma-separated fragment of SchemaInput. An empty
-        /// fragment matches every name.
+        /// fragment, as from a trailing comma, matches no name.
         /// </summary>
         private LuckyItem getInputGoal()
         {
@@ -220,7 +231,7 @@ namespace Obremex.LuckyDraw
                         string[] inputs = li.SchemaInput.Split(new char[] { ',' });
                         foreach (string input in inputs)
                         {
-                            if (SchemaManager.CurrentSchema.CurName.Contains(input))
+                            if (input != "" && SchemaManager.CurrentSchema.CurName.Contains(input))
                             {
                                 return li;
                             }

@@ -13,7 +13,7 @@ namespace Obremex.LuckyDraw.Tests
         }
 
         [Fact]
-        public void EditFormRefusesANumberAnotherPrizeHas()
+        public void EditFormRefusesBadInputAndCancelKeepsThePrize()
         {
             TestEnv.Reset();
             SchemaManager.Instance.LoadSchema();
@@ -29,7 +29,18 @@ namespace Obremex.LuckyDraw.Tests
             Assert.Contains("奖项编码不能重复", TestEnv.Dismiss(() => Click(edit, "btnSave")));
             Assert.Equal(name, first.Name);
             Assert.Equal(DialogResult.None, edit.DialogResult);
-            edit.Close();
+
+            TestEnv.Field<TextBox>(edit, "tbxNumber").Text = first.Number;
+            TestEnv.Field<ComboBox>(edit, "cbxLuckyCount").Text = "两个";
+            Assert.Contains("奖项数量必须是整数", TestEnv.Dismiss(() => Click(edit, "btnSave")));
+            Assert.Equal(name, first.Name);
+
+            TestEnv.Field<ComboBox>(edit, "cbxSchema").SelectedValue = "Index";
+            Assert.True(TestEnv.Field<Panel>(edit, "panelIndex").Visible);
+            TestEnv.Field<ComboBox>(edit, "cbxGoalMusic").SelectedValue = "";
+            Click(edit, "btnClose");
+            Assert.Equal("None", first.Schema);
+            Assert.Equal("中奖.mp3", first.GoalMusic.Name);
         }
 
         [Fact]

@@ -61,6 +61,28 @@ namespace Obremex.LuckyDraw.Tests
         }
 
         [Fact]
+        public void WheelStandsWhenNoPrizeIsLeft()
+        {
+            TestEnv.Reset();
+            MainForm form = Open();
+            try
+            {
+                Schema.Schema schema = SchemaManager.CurrentSchema;
+                schema.LuckyItems.ForEach(li => li.DidCount = li.LuckyCount);
+                form.DoAction(false);
+                form.Stop();
+                TestEnv.WaitFor(() => WheelManager.Instance.IsPause);
+                Assert.Empty(BLL.Goal.query_all());
+                form.DoAction(false);
+                Assert.Equal(LuckyRunStatus.Running, schema.Status);
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void BoundKeysRunFirstThenTheBuiltInOnes()
         {
             TestEnv.Reset();
@@ -106,6 +128,9 @@ namespace Obremex.LuckyDraw.Tests
                 Press(KeyProcessBase.CreateInstance(form), Keys.R | Keys.Control);
                 Assert.Equal(0, SchemaManager.CurrentSchema.LuckyItems[0].DidCount);
                 Assert.Equal(LuckyRunStatus.Plan, SchemaManager.CurrentSchema.Status);
+                // A crash right after the restart brings back the new round's counts.
+                SchemaManager.Instance.load_cache();
+                Assert.Equal(0, SchemaManager.CurrentSchema.LuckyItems[0].DidCount);
             }
             finally
             {

@@ -58,6 +58,31 @@ namespace Obremex.LuckyDraw.Tests
         }
 
         [Fact]
+        public void SlowWheelLandsOnTheForcedPrizeFromALargeAngle()
+        {
+            LuckyItem wide = Prize("A", 5, "None");
+            wide.CellCount = 6;
+            LuckyItem next = Prize("B", 5, "None");
+            next.CellCount = 2;
+            LuckyItem forced = Prize("C", 1, "PressAfter");
+            // Sectors 0..240, 240..320 and 320..360.
+            Wheel(wide, next, forced);
+            Schema.Schema schema = SchemaManager.CurrentSchema;
+            schema.Wheel.TurnSpeed = "Slow";
+            schema.WheelStopType = "Immediately";
+            Global.config.setValue("CoreCode1", "PressAfter", false);
+            WheelManager.Instance.press_key = Keys.C;
+            WheelManager.Instance.Start();
+            WheelManager.Instance.EnableRunTask = true;
+            schema.IncreaseAngle(350);
+            schema.Status = LuckyRunStatus.Stop;
+
+            WheelManager.Instance.execute_task(null);
+            Assert.Same(forced, schema.GetGoal());
+            Assert.Equal("C", Assert.Single(BLL.Goal.query_all()).LuckyItemNumber);
+        }
+
+        [Fact]
         public void WinnerNumberTakesItsPrize()
         {
             LuckyItem numbered = Prize("B", 2, "Index");

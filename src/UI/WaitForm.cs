@@ -32,7 +32,8 @@ namespace Obremex.LuckyDraw.UI
         /// </summary>
         private void timer1_Tick(object sender, EventArgs e)
         {
-            if (progress.IsOver)
+            // The form closes only once the callback has returned and OutputParam holds its result.
+            if (progress.IsOver && finished)
             {
                 Close();
                 timer1.Stop();
@@ -49,6 +50,8 @@ namespace Obremex.LuckyDraw.UI
 
         public object OutputParam { get; set; }
 
+        private volatile bool finished;
+
         public delegate object CallbackFunction(WaitForm form);
 
         public CallbackFunction Function { get; set; }
@@ -61,6 +64,7 @@ namespace Obremex.LuckyDraw.UI
         public void Begin(CallbackFunction function)
         {
             progress = new ProgressInfo();
+            finished = false;
 
             Function = function;
 
@@ -77,6 +81,7 @@ namespace Obremex.LuckyDraw.UI
             // The callback's return value is kept in OutputParam for the caller to read once the
             // form has closed.
             OutputParam = form.Function(form);
+            finished = true;
 
             return false;
         }
