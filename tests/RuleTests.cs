@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 using Obremex.CommonLib.App;
 using Xunit;
@@ -58,7 +59,7 @@ namespace Obremex.LuckyDraw.Tests
         }
 
         [Fact]
-        public void SlowWheelLandsOnTheForcedPrizeFromALargeAngle()
+        public void SlowWheelLandsOnTheForcedPrizeFromALargeAngleWithOneSlowDownTrack()
         {
             LuckyItem wide = Prize("A", 5, "None");
             wide.CellCount = 6;
@@ -69,7 +70,7 @@ namespace Obremex.LuckyDraw.Tests
             Wheel(wide, next, forced);
             Schema.Schema schema = SchemaManager.CurrentSchema;
             schema.Wheel.TurnSpeed = "Slow";
-            schema.WheelStopType = "Immediately";
+            schema.DecelerationMusic.Name = Guid.NewGuid() + ".mp3";
             Global.config.setValue("CoreCode1", "PressAfter", false);
             WheelManager.Instance.press_key = Keys.C;
             WheelManager.Instance.Start();
@@ -80,6 +81,8 @@ namespace Obremex.LuckyDraw.Tests
             WheelManager.Instance.execute_task(null);
             Assert.Same(forced, schema.GetGoal());
             Assert.Equal("C", Assert.Single(BLL.Goal.query_all()).LuckyItemNumber);
+            string log = File.ReadAllText(Path.Combine(TestEnv.Dir, "log", DateTime.Now.ToString("yyyy-MM-dd") + ".log"));
+            Assert.Equal(2, log.Split(new[] { schema.DecelerationMusic.Name }, StringSplitOptions.None).Length);
         }
 
         [Fact]
