@@ -30,16 +30,11 @@ namespace Obremex.LuckyDraw
         {
             get
             {
-                string strKey = "";
-                if (!string.IsNullOrEmpty(goal.Key))
-                {
-                    strKey = goal.Key;
-                }
-                if (string.IsNullOrEmpty(strKey))
+                if (string.IsNullOrEmpty(goal.Key))
                 {
                     return "";
                 }
-                return strKey;
+                return goal.Key;
             }
         }
     }
@@ -102,7 +97,7 @@ namespace Obremex.LuckyDraw
 
         public bool isManual = false;
 
-        public LuckyItem CurLuckItem { get; set; }
+        public LuckyItem CurLuckyItem { get; set; }
         public string Name { get; set; }
 
         public void stop()
@@ -177,8 +172,6 @@ namespace Obremex.LuckyDraw
 
             PrintDocument pdoc = new PrintDocument();
 
-            System.Drawing.Printing.StandardPrintController standardPrintController = new StandardPrintController();
-
             // StandardPrintController prints without the default progress dialog.
             pdoc.PrintController = new StandardPrintController();
 
@@ -209,8 +202,8 @@ namespace Obremex.LuckyDraw
             float startY = 0;
 
 
-            float w = (float)Obremex.LuckyDraw.BLL.Setting.get_int_value("Print.Width");
-            float h = (float)Obremex.LuckyDraw.BLL.Setting.get_int_value("Print.Height");
+            float w = Setting.get_int_value("Print.Width");
+            float h = Setting.get_int_value("Print.Height");
             
             if (w == 0 || h == 0)
             {

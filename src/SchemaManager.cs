@@ -158,11 +158,11 @@ namespace Obremex.LuckyDraw
                 {
                     return false;
                 }
-                string textAppSetting = Global.config.getValue("ShowSleep");
+                string showSleep = Global.config.getValue("ShowSleep");
                 int timeOut = 1;
                 // A missing, non-numeric or zero ShowSleep all end up as 1 ms: TryParse writes 0
                 // on failure, and zero is then replaced.
-                int.TryParse(textAppSetting, out timeOut);
+                int.TryParse(showSleep, out timeOut);
                 if (timeOut == 0)
                 {
                     timeOut = 1;
@@ -193,12 +193,12 @@ namespace Obremex.LuckyDraw
             LuckyItem curLI = CurrentSchema.GetGoal();
             if (curLI != null)
             {
-                string text = CurrentSchema.CurKey;
-                if (string.IsNullOrEmpty(text))
+                string key = CurrentSchema.CurKey;
+                if (string.IsNullOrEmpty(key))
                 {
                     // With no key from the schema, a random one is made from a new Guid. That key
                     // also stands in as the winner name when CurName is empty.
-                    text = Cryptography.MD5.Encrypt16(Guid.NewGuid().ToString());
+                    key = Cryptography.MD5.Encrypt16(Guid.NewGuid().ToString());
                 }
                 if ((curLI.LuckyCount - curLI.DidCount) <= 0)
                 {
@@ -210,11 +210,11 @@ namespace Obremex.LuckyDraw
                     Obremex.LuckyDraw.Model.Goal goal = new Obremex.LuckyDraw.Model.Goal();
                     // Numbering continues from the last stored goal, so indexes keep counting
                     // across restarts.
-                    goal.Index = Obremex.LuckyDraw.BLL.Goal.get_last_index() + 1; ;
-                    goal.Key = text;
+                    goal.Index = Obremex.LuckyDraw.BLL.Goal.get_last_index() + 1;
+                    goal.Key = key;
                     goal.LuckyItemName = curLI.Name;
                     goal.LuckyItemNumber = curLI.Number;
-                    goal.Man = string.IsNullOrEmpty(CurrentSchema.CurName) ? text : CurrentSchema.CurName;
+                    goal.Man = string.IsNullOrEmpty(CurrentSchema.CurName) ? key : CurrentSchema.CurName;
                     goal.Status = GoalStatus.Confirm;
                     goal.Time = DateTime.Now;
                     Obremex.LuckyDraw.BLL.Goal.add(goal);
@@ -257,24 +257,24 @@ namespace Obremex.LuckyDraw
                     CurrentSchema.IsShowingGoalEffect = true;
                     if (Obremex.LuckyDraw.BLL.Setting.get_value("Print.Mode") == "EveryOnce")
                     {
-                        bool flag = false;
-                        string str4 = Obremex.LuckyDraw.BLL.Setting.get_value("Print.Exclude");
-                        if (!string.IsNullOrEmpty(str4))
+                        bool excluded = false;
+                        string exclude = Obremex.LuckyDraw.BLL.Setting.get_value("Print.Exclude");
+                        if (!string.IsNullOrEmpty(exclude))
                         {
                             // Exclusion is a plain substring test on untrimmed entries, so "A, B"
                             // only excludes names containing " B" with its space. An empty entry,
                             // as from a trailing comma, is skipped: Contains("") would match every
                             // name.
-                            string[] strArray = str4.Split(new char[] { ',' });
-                            foreach (string str5 in strArray)
+                            string[] entries = exclude.Split(new char[] { ',' });
+                            foreach (string entry in entries)
                             {
-                                if (str5 != "" && curLI.Name.Contains(str5))
+                                if (entry != "" && curLI.Name.Contains(entry))
                                 {
-                                    flag = true;
+                                    excluded = true;
                                 }
                             }
                         }
-                        if (!flag)
+                        if (!excluded)
                         {
                             PrintEntity entity = new PrintEntity();
                             entity.goal = goal;
@@ -402,17 +402,17 @@ namespace Obremex.LuckyDraw
         public void LoadSchema(string SchemaName = "Default")
         {
             this.LuckyItems.Clear();
-            string schemaName = string.Format("{0}\\Schema\\{1}.xml", Application.StartupPath, SchemaName);
+            string schemaFile = string.Format("{0}\\Schema\\{1}.xml", Application.StartupPath, SchemaName);
             // A missing schema file is created by copying Sample.xml over its path.
-            if (!File.Exists(schemaName))
+            if (!File.Exists(schemaFile))
             {
                 String sample = string.Format("{0}\\Schema\\{1}.xml", Application.StartupPath, "Sample");
                 if (File.Exists(sample))
                 {
-                    File.Copy(sample, schemaName, true);
+                    File.Copy(sample, schemaFile, true);
                 }
             }
-            CurrentSchema = Obremex.LuckyDraw.Schema.Schema.LoadFromXml(schemaName);
+            CurrentSchema = Obremex.LuckyDraw.Schema.Schema.LoadFromXml(schemaFile);
             // Returning here leaves CurrentSchema null and skips loading the cache.
             if (CurrentSchema == null)
             {
@@ -686,8 +686,8 @@ namespace Obremex.LuckyDraw
             try
             {
                 XmlDocument document = new XmlDocument();
-                XmlNode newChild = document.CreateElement("LuckyAssign");
-                document.AppendChild(newChild);
+                XmlNode root = document.CreateElement("LuckyAssign");
+                document.AppendChild(root);
                 foreach (LuckyItem item in CurrentSchema.LuckyItems)
                 {
                 }

@@ -95,7 +95,7 @@ namespace Obremex.LuckyDraw
 
                 // Each tick advances the wheel by turn_speed (1, 3, 5 or 10, set in Start) unless
                 // paused.
-                SchemaManager.CurrentSchema.IncreaseAngle(1.0f * turn_speed);
+                SchemaManager.CurrentSchema.IncreaseAngle(turn_speed);
 
                 //转盘状态为无,则就要开始判断中结果了
                 if (SchemaManager.CurrentSchema.Status == LuckyRunStatus.Stop)
@@ -143,7 +143,7 @@ namespace Obremex.LuckyDraw
                         // The step shrinks as i grows, capped at turn_speed. The +0.1 keeps it
                         // from reaching zero, so the loop always ends. Example: allSpace 10 at i =
                         // 500 gives 0.026 + 0.1 = 0.126.
-                        float perSpace = allSpace * 1.30f * 1.0f / i + 0.1f;
+                        float perSpace = allSpace * 1.30f / i + 0.1f;
                         if (perSpace > turn_speed)
                         {
                             perSpace = turn_speed;
@@ -200,8 +200,8 @@ namespace Obremex.LuckyDraw
                 if (li.LuckyCount > li.DidCount)
                 {
                     //选择固定奖项
-                    string intGoalSchemaFix = App.Global.config.getValue("CoreCode1");
-                    if (li.Schema == intGoalSchemaFix && (int)press_key == (int)Keys.A + i)
+                    string fixSchema = App.Global.config.getValue("CoreCode1");
+                    if (li.Schema == fixSchema && press_key == Keys.A + i)
                     {
                         return li;
                     }
@@ -225,8 +225,8 @@ namespace Obremex.LuckyDraw
                 LuckyItem li = SchemaManager.CurrentSchema.LuckyItems[i];
                 if (li.LuckyCount > li.DidCount)
                 {
-                    string strGoalSchemaIndex = App.Global.config.getValue("CoreCode3");
-                    if (li.Schema == strGoalSchemaIndex)
+                    string inputSchema = App.Global.config.getValue("CoreCode3");
+                    if (li.Schema == inputSchema)
                     {
                         string[] inputs = li.SchemaInput.Split(new char[] { ',' });
                         foreach (string input in inputs)
@@ -255,8 +255,8 @@ namespace Obremex.LuckyDraw
             {
                 if (li.LuckyCount > li.DidCount)
                 {
-                    string strGoalSchemaIndex = App.Global.config.getValue("CoreCode2");
-                    if (li.Schema == strGoalSchemaIndex)
+                    string indexSchema = App.Global.config.getValue("CoreCode2");
+                    if (li.Schema == indexSchema)
                     {
                         string[] index = li.SchemaIndex.Split(new char[] { ',' });
                         foreach (string item in index)
@@ -354,7 +354,6 @@ namespace Obremex.LuckyDraw
             }
             //步骤3.随机落点判定
             int iRandom = rd.Next(0, total);
-            LuckyItem luckyGoal = null;
             int start = 0;
             // Each item covers a range as wide as its remaining count. Example: remaining 2, 3 and
             // 5 give [0,2), [2,5) and [5,10), so a draw of 4 picks the second item. The chance is
@@ -372,7 +371,7 @@ namespace Obremex.LuckyDraw
                     start += (li.LuckyCount - li.DidCount);
                 }
             }
-            return luckyGoal;
+            return null;
         }
 
         #endregion
