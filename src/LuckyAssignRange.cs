@@ -32,27 +32,27 @@ namespace Obremex.LuckyDraw
         public static LuckyAssignRange LoadFromXml(XmlNode node)
         {
             LuckyAssignRange range = new LuckyAssignRange();
-            XmlAttribute attribute = node.Attributes["LuckyItemName"];
-            if (attribute != null)
+            XmlAttribute itemName = node.Attributes["LuckyItemName"];
+            if (itemName != null)
             {
-                range.LuckyItemName = attribute.Value;
+                range.LuckyItemName = itemName.Value;
             }
-            XmlAttribute attribute2 = node.Attributes["IsOnlyRollInSelection"];
-            if (attribute2 != null)
+            XmlAttribute onlyRollInSelection = node.Attributes["IsOnlyRollInSelection"];
+            if (onlyRollInSelection != null)
             {
-                range.IsOnlyRollInSelection = attribute2.Value == "1";
+                range.IsOnlyRollInSelection = onlyRollInSelection.Value == "1";
             }
-            XmlAttribute attribute3 = node.Attributes["IsGoalAfterRemove"];
-            if (attribute3 != null)
+            XmlAttribute goalAfterRemove = node.Attributes["IsGoalAfterRemove"];
+            if (goalAfterRemove != null)
             {
-                range.IsGoalAfterRemove = attribute3.Value == "1";
+                range.IsGoalAfterRemove = goalAfterRemove.Value == "1";
             }
-            foreach (XmlNode node2 in node.SelectNodes("Name"))
+            foreach (XmlNode nameNode in node.SelectNodes("Name"))
             {
-                XmlAttribute attribute4 = node2.Attributes["Value"];
-                if (attribute4 != null)
+                XmlAttribute value = nameNode.Attributes["Value"];
+                if (value != null)
                 {
-                    range.LuckyNames.Add(attribute4.Value);
+                    range.LuckyNames.Add(value.Value);
                 }
             }
             return range;
@@ -66,24 +66,24 @@ namespace Obremex.LuckyDraw
         public XmlNode SaveToXml(XmlDocument document, string name)
         {
             XmlNode node = document.CreateElement(name);
-            XmlAttribute node2 = document.CreateAttribute("LuckyItemName");
-            node2.Value = this.LuckyItemName;
-            node.Attributes.Append(node2);
-            XmlAttribute attribute = document.CreateAttribute("IsOnlyRollInSelection");
-            attribute.Value = this.IsOnlyRollInSelection ? "1" : "0";
-            node.Attributes.Append(attribute);
-            XmlAttribute attribute2 = document.CreateAttribute("IsGoalAfterRemove");
-            attribute2.Value = this.IsGoalAfterRemove ? "1" : "0";
-            node.Attributes.Append(attribute2);
+            XmlAttribute itemName = document.CreateAttribute("LuckyItemName");
+            itemName.Value = this.LuckyItemName;
+            node.Attributes.Append(itemName);
+            XmlAttribute onlyRollInSelection = document.CreateAttribute("IsOnlyRollInSelection");
+            onlyRollInSelection.Value = this.IsOnlyRollInSelection ? "1" : "0";
+            node.Attributes.Append(onlyRollInSelection);
+            XmlAttribute goalAfterRemove = document.CreateAttribute("IsGoalAfterRemove");
+            goalAfterRemove.Value = this.IsGoalAfterRemove ? "1" : "0";
+            node.Attributes.Append(goalAfterRemove);
             if (this.LuckyNames != null)
             {
-                foreach (string str in this.LuckyNames)
+                foreach (string luckyName in this.LuckyNames)
                 {
-                    XmlNode newChild = document.CreateElement("Name");
-                    XmlAttribute attribute3 = document.CreateAttribute("Value");
-                    attribute3.Value = str;
-                    newChild.Attributes.Append(attribute3);
-                    node.AppendChild(newChild);
+                    XmlNode nameNode = document.CreateElement("Name");
+                    XmlAttribute value = document.CreateAttribute("Value");
+                    value.Value = luckyName;
+                    nameNode.Attributes.Append(value);
+                    node.AppendChild(nameNode);
                 }
             }
             return node;

@@ -19,10 +19,10 @@ namespace Obremex.LuckyDraw
         public static LuckyPosition LoadFromXml(XmlNode node,string name)
         {
             LuckyPosition lp = new LuckyPosition();
-            XmlNode fontName = node.SelectSingleNode(name);
-            if (fontName == null) return lp;
+            XmlNode subnode = node.SelectSingleNode(name);
+            if (subnode == null) return lp;
             XmlAttribute xmlA;
-            xmlA = fontName.Attributes["X"];
+            xmlA = subnode.Attributes["X"];
             if (xmlA != null)
             {
                 int i = 0;
@@ -31,7 +31,7 @@ namespace Obremex.LuckyDraw
                     lp.X = i;
                 }
             }
-            xmlA = fontName.Attributes["Y"];
+            xmlA = subnode.Attributes["Y"];
             if (xmlA != null)
             {
                 int i = 0;

@@ -33,7 +33,7 @@ namespace Obremex.LuckyDraw
                 title.Caption = "此处输入内容";
                 return title;
             }
-            XmlAttribute xa = (XmlAttribute)subnode.Attributes["Caption"];
+            XmlAttribute xa = subnode.Attributes["Caption"];
             if (xa != null)
             {
                 title.Caption = xa.Value;
