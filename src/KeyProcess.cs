@@ -135,7 +135,7 @@ namespace Obremex.LuckyDraw
                     InputBuffer = "";
                     break;
                 case "MiniBox":
-                    _form.minisize();
+                    _form.Minimize();
                     break;
                 default:
                     break;

@@ -146,13 +146,6 @@ namespace Obremex.LuckyDraw
 
             #region  中奖音乐
 
-            List<Obremex.CommonLib.Model.Dictionary> ldRowSpace = new List<Dictionary>();
-
-            foreach (int number in new int[] { 1, 2, 3, 4, 5, 10})
-            {
-                ldRowSpace.Add(new Dictionary() { Name = number.ToString(), Value = number.ToString() });
-            }
-
             update_musics();
 
             #endregion
@@ -298,8 +291,7 @@ namespace Obremex.LuckyDraw
             DirectoryInfo dir = new DirectoryInfo(string.Format("{0}\\Schema\\Images\\Items\\",Application.StartupPath));
             foreach (FileInfo file in dir.GetFiles())
             {
-                string name = file.Name;
-                string fileName = Path.getFullFileName(name);
+                string fileName = Path.getFullFileName(file.Name);
                 imageDictionaries.Add(new Dictionary() { Name = fileName, Value = fileName });
             }
             this.cbxImage.DataSource = imageDictionaries;
@@ -379,14 +371,12 @@ namespace Obremex.LuckyDraw
             DirectoryInfo dir = new DirectoryInfo(string.Format( "{0}\\Schema\\Music\\Goal\\",Application.StartupPath));
             foreach (FileInfo file in dir.GetFiles())
             {
-                string number = Path.getFullFileName(file.Name);
-                ldGoalMusic.Add(new Dictionary() { Name = number, Value = number });
+                string fileName = Path.getFullFileName(file.Name);
+                ldGoalMusic.Add(new Dictionary() { Name = fileName, Value = fileName });
             }
 
 
-            List<Obremex.CommonLib.Model.Dictionary> ldGoalMusic1 = new List<Dictionary>();
-            ldGoalMusic1.AddRange(ldGoalMusic);
-            Obremex.CommonLib.UI.WinForm.UIHelper.BindDictionaryComboBox(cbxGoalMusic, ldGoalMusic1, cbxGoalMusic_SelectedIndexChanged, Convert.ToString(cbxGoalMusic.SelectedValue ?? item.GoalMusic.Name));
+            Obremex.CommonLib.UI.WinForm.UIHelper.BindDictionaryComboBox(cbxGoalMusic, ldGoalMusic, cbxGoalMusic_SelectedIndexChanged, Convert.ToString(cbxGoalMusic.SelectedValue ?? item.GoalMusic.Name));
         }
 
         //播放中奖音乐

@@ -14,7 +14,7 @@ namespace Obremex.LuckyDraw
         {
             InitializeComponent();
         }
-        public List<Dictionary> listLuckItems = new List<Dictionary>();
+        public List<Dictionary> listLuckyItems = new List<Dictionary>();
         public int select_index = 0;
         public LuckyItem item { get; set; }
         public String tip { get; set; }
@@ -47,19 +47,19 @@ namespace Obremex.LuckyDraw
             this.lblTip.Text = this.tip;
             // A list filled by the caller is used as given; only an empty list is built from the
             // schema scenes.
-            if (this.listLuckItems.Count == 0)
+            if (this.listLuckyItems.Count == 0)
             {
                 foreach (LuckyScene luckyScene in SchemaManager.CurrentSchema.LuckyScenes)
                 {
                     var luckyItemName = string.Format("{0} {1} 奖项{2}个", luckyScene.item.Number, luckyScene.item.Name, luckyScene.item.LuckyCount);
-                    listLuckItems.Add(new Dictionary()
+                    listLuckyItems.Add(new Dictionary()
                     {
                         Name = luckyItemName,
                         Value = luckyItemName
                     });
                 }
             }
-            this.cbxLuckyItem.DataSource = listLuckItems;
+            this.cbxLuckyItem.DataSource = listLuckyItems;
             this.cbxLuckyItem.ValueMember = "Value";
             this.cbxLuckyItem.DisplayMember = "Name";
         }
