@@ -73,8 +73,7 @@ namespace Obremex.LuckyDraw.BLL
 
         public static bool add(Obremex.LuckyDraw.Model.Goal model)
         {
-            string sql = "";
-            sql = sql_add(model);
+            string sql = sql_add(model);
             return SqlLiteHelper.Instance.executeNonQuery(sql);
         }
 

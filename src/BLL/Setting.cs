@@ -98,10 +98,10 @@ namespace Obremex.LuckyDraw.BLL
             }
 
             //采用insert语句更新
-            string sql2 = string.Format("insert into {0} (GroupCode, Key, Value, Remark) values ('{1}', '{2}', '{3}', '{4}')",
+            sql = string.Format("insert into {0} (GroupCode, Key, Value, Remark) values ('{1}', '{2}', '{3}', '{4}')",
                                                                              Obremex.LuckyDraw.Model.Setting.TableName,
                                                                               escape(model.GroupCode), escape(model.Key), escape(model.Value), escape(model.Remark));
-            return SqlLiteHelper.Instance.executeNonQuery(sql2);
+            return SqlLiteHelper.Instance.executeNonQuery(sql);
         }
 
         /// <summary>

@@ -23,8 +23,7 @@ namespace Obremex.LuckyDraw.BLL
         /// </summary>
         public static bool add(Obremex.LuckyDraw.Model.ShortKey model)
         {
-            string sql = "";
-            sql = string.Format("insert into {0} (BizCode, KeyCode, Control, Alt, Shift) values ('{1}', '{2}', {3}, {4}, {5})",
+            string sql = string.Format("insert into {0} (BizCode, KeyCode, Control, Alt, Shift) values ('{1}', '{2}', {3}, {4}, {5})",
                                                                     Obremex.LuckyDraw.Model.ShortKey.TableName,
                                                                     escape(model.BizCode), model.KeyCode,
                                                                     model.Control? 1 : 0, model.Alt ? 1 : 0, model.Shift ? 1 : 0);
