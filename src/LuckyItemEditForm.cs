@@ -79,7 +79,12 @@ namespace Obremex.LuckyDraw
             // SelectedValue is never null here because Load binds the rule list and cbxSchema is a
             // drop-down list.
             item.Schema = cbxSchema.SelectedValue.ToString();
-            item.GoalMusic.Name = cbxGoalMusic.SelectedValue.ToString();
+            // As with the image, a stored track that is no longer in the Goal folder leaves no
+            // selection and keeps its name; "无" clears it.
+            if (cbxGoalMusic.SelectedValue != null)
+            {
+                item.GoalMusic.Name = cbxGoalMusic.SelectedValue.ToString();
+            }
      
             if (SaveAndClose)
             {

@@ -41,6 +41,14 @@ namespace Obremex.LuckyDraw.Tests
             Click(edit, "btnClose");
             Assert.Equal("None", first.Schema);
             Assert.Equal("中奖.mp3", first.GoalMusic.Name);
+
+            File.Delete(Path.Combine(TestEnv.Dir, "Schema", "Music", "Goal", "中奖.mp3"));
+            edit = new LuckyItemEditForm();
+            edit.item = first;
+            edit.Show();
+            TestEnv.Field<TextBox>(edit, "tbxName").Text = "Gift1";
+            Click(edit, "btnSave");
+            Assert.Equal(new[] { "Gift1", "中奖.mp3" }, new[] { first.Name, first.GoalMusic.Name });
         }
 
         [Fact]
